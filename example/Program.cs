@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -34,19 +35,10 @@ public static class Program
         var splash = new GameObject("Splash");
         splash.SetActive(false);
         Splash_fat_unicorn script = splash.AddComponent<Splash_fat_unicorn>();
-        script.c1 = new GameObject("c1");
-        script.c2 = new GameObject("c2");
-        script.c3 = new GameObject("c3");
-        script.close1 = new GameObject("close1");
-        script.close2 = new GameObject("close2");
-        script.close3 = new GameObject("close3");
-        script.base1 = new GameObject("base1");
-        script.title1 = new GameObject("title1");
-        script.title2 = new GameObject("title2");
-        script.eye1 = new GameObject("eye1");
-        script.eye2 = new GameObject("eye2");
-        script.eye3 = new GameObject("eye3");
-        script.bar = new GameObject("bar", typeof(Image));
+        foreach (FieldInfo field in typeof(Splash_fat_unicorn).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+        {
+            field.SetValue(script, new GameObject(field.Name, typeof(Image)));
+        }
         script.bar.GetComponent<Image>().fillAmount = 0;
         splash.SetActive(true);
     }
