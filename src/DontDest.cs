@@ -15,9 +15,7 @@ public class DontDest : MonoBehaviour
 
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so one long press can trigger several
-        // scene loads in a row.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Build index 2 acts as the main menu and quits; scene 3 returns to it, and anything
             // above 3 returns to 3.
