@@ -678,6 +678,7 @@ public class SetupCupcakeFoundation : MonoBehaviour
     void NextThing4()
     {
         ToppingcolorsPannel.SetActive(true);
+        GameManager.Instance.TopingActive = true;
 
         GameObject.Find("fwd1 (1)").transform.DOMoveX(12.2f, 0.5f);
         // Changes what the same forward button does next; later stages point it at Next11.
@@ -690,6 +691,7 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
         print("Next Five");
         ToppingcolorsPannel.SetActive(false);
+        GameManager.Instance.TopingActive = false;
 
         ToppingFinalPannel.SetActive(true);
 

@@ -31,14 +31,14 @@ namespace DG.Tweening
         {
             if (!target) return false;
             delay -= deltaTime;
-            if (delay > 0) return true;
+            if (delay > 1e-4f) return true;
             if (!started)
             {
                 started = true;
                 begin();
                 onStart?.Invoke();
             }
-            elapsed += Math.Min(-delay, deltaTime);
+            elapsed += Math.Min(Math.Max(-delay, 0), deltaTime);
             delay = 0;
             int loop = duration > 0 ? (int)(elapsed / duration) : loops;
             if (loops >= 0 && loop >= loops)
