@@ -62,6 +62,7 @@ public class DragDrop2D : MonoBehaviour {
         {
             return;
         }
+        GameManager.Instance.old_pos = base.transform.localPosition;
         // z of 10 is the depth handed to ScreenToWorldPoint; the offset keeps the grab point under
         // the cursor instead of snapping the tool's pivot to it.
         offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
@@ -164,7 +165,7 @@ public class DragDrop2D : MonoBehaviour {
         
         ResetLine();
         initLine = false;
-        // The tool snaps back to the position stored in GameManager when released.
+        // The tool snaps back to where the drag began, stored in GameManager by OnMouseDown.
         base.transform.localPosition = GameManager.Instance.old_pos;
         if (GameObject.Find("cream_s"))
         {

@@ -145,9 +145,7 @@ public class HB_Drag_Item : MonoBehaviour, IPointerDownHandler
                     }
                 }
 
-                // For a right swipe, y must be below minus a quarter of the width; for example
-                // below -270 on a 1080 px wide screen.
-                if (right == true && currentSwip.y < Screen.width / 4 * -1)
+                if (right == true && currentSwip.x > Screen.width / 4 * 0.5f)
                 {
                     currentSwip.Normalize();
 
