@@ -165,7 +165,7 @@ public class DragDrop2D : MonoBehaviour {
         
         ResetLine();
         initLine = false;
-        // The tool snaps back to where the drag began, stored in GameManager by OnMouseDown.
+        // The tool snaps back to the position stored in GameManager when released.
         base.transform.localPosition = GameManager.Instance.old_pos;
         if (GameObject.Find("cream_s"))
         {
