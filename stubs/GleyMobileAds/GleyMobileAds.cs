@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace GleyMobileAds
 {
-    public enum SupportedAdvertisers { Admob, Chartboost, Unity }
+    public enum SupportedAdvertisers { Admob, Chartboost }
 
     public interface ICustomAds
     {

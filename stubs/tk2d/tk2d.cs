@@ -24,7 +24,7 @@ public class tk2dButton : MonoBehaviour
 
 public class tk2dCameraResolutionOverride
 {
-    public enum AutoScaleMode { None, FitWidth, FitHeight }
+    public enum AutoScaleMode { None, FitWidth }
     public AutoScaleMode autoScaleMode;
 }
 
