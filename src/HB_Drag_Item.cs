@@ -101,9 +101,7 @@ public class HB_Drag_Item : MonoBehaviour, IPointerDownHandler
                     }
                 }
 
-                // This size test passes for any swipe shorter than a quarter screen height,
-                // including no movement, so the direction test below does the real filtering.
-                if (up == true && currentSwip.y < Screen.height / 4)
+                if (up == true && currentSwip.y > Screen.height / 4 * 0.5f)
                 {
                     currentSwip.Normalize();
 
@@ -122,8 +120,7 @@ public class HB_Drag_Item : MonoBehaviour, IPointerDownHandler
                     }
                 }
 
-                // The left check compares y against a quarter of the width, not x.
-                if (left == true && currentSwip.y < Screen.width / 4)
+                if (left == true && currentSwip.x < Screen.width / 4 * -0.5f)
                 {
                     currentSwip.Normalize();
 

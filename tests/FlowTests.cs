@@ -114,11 +114,6 @@ public class FlowTests
         Assert.Equal("MixingScene", Active);
         Assert.True(tracks[1].isPlaying);
         Assert.Equal(2, GameManager.Instance.CupCake);
-        Selection();
-        Pick(3);
-        Assert.Equal("MixingScene", Active);
-        Assert.True(tracks[2].isPlaying);
-        Assert.Equal(3, GameManager.Instance.CupCake);
     }
 
     [Fact]

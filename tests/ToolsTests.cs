@@ -96,10 +96,14 @@ public class ToolsTests
         Assert.True(m.transform.position.y < -4);
         TestScene.Seconds(0.2f);
         Assert.False(m);
+        void Copies(float x, float y) { Pull(x, y); Assert.True(item.move); TestScene.Release(); }
         item.down = false;
-        item.right = true;
-        Pull(3, 2.5f);
-        Assert.True(item.move);
+        item.up = item.right = true;
+        Copies(0, 4);
+        Copies(3, 2.5f);
+        item.up = false;
+        item.left = true;
+        Copies(3, 2.5f);
     }
 
     [Fact]

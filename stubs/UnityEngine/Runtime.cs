@@ -65,7 +65,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => button == 0 && Host.mouseHeld;
         public static bool GetMouseButtonDown(int button) => button == 0 && Host.mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && Host.mouseUp;
-        public static bool GetKey(KeyCode key) => Host.keysHeld.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Host.keysDown.Contains(key);
     }
 
