@@ -131,12 +131,12 @@ public class DragBounds1 : MonoBehaviour
                                 if (hit.transform.name == "HandL1" && !BoundOn.Equals(Vector3.zero))
                                 {
                                     // Locks the hand to the vertical line x = BoundOn.x. It
-                                    // follows the finger only while its current y is below 0, so
-                                    // once it reaches y >= 0 this branch stops moving it.
+                                    // follows the finger only while the finger's y is below 0, so
+                                    // the hand stays below y = 0.
                                     if (BoundonX)
                                     {
                                         curPosition.x = BoundOn.x;
-                                        if (hit.transform.position.y < 0)
+                                        if (curPosition.y < 0)
                                         {
                                             hit.transform.position = curPosition;
                                         }
@@ -175,7 +175,7 @@ public class DragBounds1 : MonoBehaviour
                                     if (BoundonX)
                                     {
                                         curPosition.x = BoundOn.x;
-                                        if (hit.transform.position.y < 0)
+                                        if (curPosition.y < 0)
                                         {
                                             hit.transform.position = curPosition;
                                         }

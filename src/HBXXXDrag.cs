@@ -44,6 +44,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             // Removing this component ensures the message is sent once, since no
                             // further drag events arrive.
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
@@ -64,6 +65,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
                             GameObject.Find("MixingScene").SendMessage("FlourIn");
                         }
@@ -82,6 +84,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
                             GameObject.Find("MixingScene").SendMessage("EggIn");
                         }
@@ -99,6 +102,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
                             GameObject.Find("MixingScene").SendMessage("ButterIn");
                         }
@@ -116,6 +120,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
                             GameObject.Find("MixingScene").SendMessage("SugarIn");
                         }
@@ -134,6 +139,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
                             GameObject.Find("MixingScene").SendMessage("SaltIn");
                         }
@@ -154,6 +160,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
                             GameObject.Find("MixingScene").SendMessage("WaterIn");
                         }
@@ -172,6 +179,7 @@ public class HBXXXDrag : MonoBehaviour
                     {
                         if (curPosition.y < GameObject.Find("pink-bowl").GetComponent<Renderer>().bounds.max.y)
                         {
+                            OnMouseUp();
                             Destroy(gameObject.GetComponent<HBXXXDrag>());
                             GameObject.Find("MixingScene").SendMessage("MachineIn");
                         }

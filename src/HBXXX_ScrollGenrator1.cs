@@ -18,11 +18,8 @@ public class HBXXX_ScrollGenrator1 : MonoBehaviour
         {
             do
             {
-                // a is incremented before use, so child 0 never gets a listener; child indexes 1
-                // upward are sent as-is.
-                a++;
-                // The loop runs once more than there are children, so this bound check avoids an
-                // out-of-range GetChild.
+                // Child indexes are sent as-is, from 0. With no children the loop still runs once,
+                // so this bound check avoids an out-of-range GetChild.
                 if (a < this.gameObject.transform.childCount)
                 {
                     GameObject newButton = this.gameObject.transform.GetChild(a).gameObject;
@@ -30,6 +27,7 @@ public class HBXXX_ScrollGenrator1 : MonoBehaviour
                     int temp = a;
                     newButton.GetComponent<Button>().onClick.AddListener(() => { ButtonClick(temp); });
                 }
+                a++;
             } while (a < this.gameObject.transform.childCount);
         }
     }

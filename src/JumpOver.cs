@@ -33,7 +33,7 @@ public class JumpOver : MonoBehaviour
             // OnStart fires after the delay, so StartSound plays when the jump actually begins.
             gameObject.transform.DOLocalJump(JumpTo, fpower, ijump, time).SetDelay(delay).OnStart(started).OnComplete(completed);
         }
-        if (global)
+        else if (global)
         {
             JumpTo = gameObject.transform.position;
             gameObject.transform.position = JumpFrom;

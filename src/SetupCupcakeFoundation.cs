@@ -377,9 +377,9 @@ public class SetupCupcakeFoundation : MonoBehaviour
         // finish before the bag turns back.
         yield return new WaitForSeconds(2f);
 
-        // DonePooping deactivates PipingWhite after the step-6 delay, and Find returns null for
-        // inactive objects, so this guard skips the return tween once piping is over.
-        if (GameObject.Find("PipingWhite"))
+        // The last layer (step 6) has no return tween: DonePooping deactivates PipingWhite on the
+        // star's 2-second delay, which may end after this wait.
+        if (step < 6 && GameObject.Find("PipingWhite"))
         {
             GameObject.Find("PipingWhite").transform.GetChild(0).gameObject.SetActive(false);
             GameObject.Find("PipingWhite").transform.GetChild(1).gameObject.SetActive(true);

@@ -293,7 +293,7 @@ public class DecoratingTests
         Assert.Equal(2, GameManager.Instance.Liner);
         Transform l = List(F, "ButtonClick", 4);
         Hit(l, 0);
-        Assert.Equal(2, GameManager.Instance.Liner);
+        Assert.Equal(0, GameManager.Instance.Liner);
         Hit(l, 3);
         Assert.Equal(3, GameManager.Instance.Liner);
     }

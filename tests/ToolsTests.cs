@@ -125,6 +125,13 @@ public class ToolsTests
         }
         Touch((-0.8f, -2.3f, TouchPhase.Moved));
         Near(-0.8f, -2, b.transform.position);
+        b.BoundonY = false;
+        b.BoundonX = true;
+        b.BoundOn = new Vector3(-0.8f, -2, 0);
+        b.transform.position = new Vector3(-0.8f, -0.2f, 0);
+        Touch((-0.8f, 0.2f, TouchPhase.Moved));
+        Touch((-0.8f, -0.1f, TouchPhase.Moved));
+        Near(-0.8f, -0.1f, b.transform.position);
     }
 
     [Fact]
@@ -195,7 +202,7 @@ public class ToolsTests
         on.SetActive(false);
         AudioSource s = fx.GetComponent<AudioSource>(), e = Go("e", typeof(AudioSource)).GetComponent<AudioSource>();
         Set(fx.GetComponent<UiSound>(), "PressSound", s);
-        Set(a.GetComponent<JumpOver>(), "JumpFrom", new Vector3(-3, 0, 0), "local", true, "global", false, "time", 0.5f, "fpower", 1f, "ijump", 1,
+        Set(a.GetComponent<JumpOver>(), "JumpFrom", new Vector3(-3, 0, 0), "local", true, "time", 0.5f, "fpower", 1f, "ijump", 1,
             "EndParticle", fx.GetComponent<ParticleSystem>(), "StartSound", e, "EndSound", on.GetComponent<AudioSource>(), "SetActiveObject", on, "SetFalseObject", off, "TargetObject", fx, "Message", "PlaySound");
         Set(g.GetComponent<JumpOver>(), "JumpFrom", new Vector3(-3, 0, 0), "time", 0.5f);
         Host.Step();
