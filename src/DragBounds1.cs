@@ -78,10 +78,10 @@ public class DragBounds1 : MonoBehaviour
             {
                 // Needs a main camera. The raycast is 3D and reaches 100 units, so the hands need
                 // 3D colliders.
-                Ray ray2 = Camera.main.ScreenPointToRay(touch.position);
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
 
-                if (Physics.Raycast(ray2, out hit, 100))
+                if (Physics.Raycast(ray, out hit, 100))
                 {
                     // Only a finger that is over a hand this frame affects it. A drag that slips
                     // off the collider stops moving the hand.
@@ -101,12 +101,12 @@ public class DragBounds1 : MonoBehaviour
                                     // Touch begin records the p1–p2 distance for the left hand and
                                     // the p1–p3 distance for the right, so p1, p2 and p3 must be
                                     // assigned.
-                                    BeldatoCodeblock();
+                                    MeasureLeftStretch();
                                 }
 
                                 if (hit.transform.name == "HandR2")
                                 {
-                                    BeldatoCodeblock2();
+                                    MeasureRightStretch();
                                 }
                                 /// for drag start sound play the unity audio clip.
                                 if (isOnDownSoundPlay)
@@ -121,9 +121,9 @@ public class DragBounds1 : MonoBehaviour
 
                                 // Depth 11 is the distance from the camera used to map the touch
                                 // into the world. It has to match the hands' plane.
-                                var v3 = new Vector3(touch.position.x, touch.position.y,
+                                var curScreenPoint = new Vector3(touch.position.x, touch.position.y,
                                     11);
-                                var curPosition = Camera.main.ScreenToWorldPoint(v3);
+                                var curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint);
                                 
                                 
                                 // A BoundOn of zero turns off dragging for both hands. Any
@@ -232,16 +232,14 @@ public class DragBounds1 : MonoBehaviour
       
       
     }
-    private void BeldatoCodeblock()
+    private void MeasureLeftStretch()
     {
         dist = Vector3.Distance(p2.transform.position, p1.transform.position);
-        var newPos = p2.transform.position - p1.transform.position ;
     }
 
-    private void BeldatoCodeblock2()
+    private void MeasureRightStretch()
     {
         dist = Vector3.Distance(p3.transform.position, p1.transform.position);
-        var newPos = p3.transform.position - p1.transform.position;
     }
     void  inDrag(GameObject LayerForStretch ,GameObject hitpos)
     {

@@ -16,8 +16,8 @@ public class EatScript : MonoBehaviour
     public event System.Action ActionDownEvent;
     public event System.Action ActionMoveEvent;
     public event System.Action ActionUpEvent;
-    private bool top1;
-    int topint;
+    private bool toppingChosen;
+    int toppingIndex;
     // Start is called before the first frame update
     void Start()
     {
@@ -28,8 +28,8 @@ public class EatScript : MonoBehaviour
     /// </summary>
     public void ToppinSelect(int select)
     {
-        topint = select - 1;
-        top1 = true;
+        toppingIndex = select - 1;
+        toppingChosen = true;
         Debug.Log("Started Bool");
         GameObject.Find("Click1").GetComponent<AudioSource>().Play();
 
@@ -49,19 +49,19 @@ public class EatScript : MonoBehaviour
 
             // Nothing is placed until ToppinSelect has run once; after that every tap reuses the
             // last choice.
-            if (top1 == true)
+            if (toppingChosen == true)
             {
-                GameObject tut1 = Instantiate(topping1, new Vector3(offset.x, offset.y, 0.0f), Quaternion.identity);
-                // topint must be below sprite1.Length or this throws.
-                tut1.GetComponent<SpriteRenderer>().sprite = sprite1[topint];
-                float random = Random.Range(45f, 350f);
+                GameObject topping = Instantiate(topping1, new Vector3(offset.x, offset.y, 0.0f), Quaternion.identity);
+                // toppingIndex must be below sprite1.Length or this throws.
+                topping.GetComponent<SpriteRenderer>().sprite = sprite1[toppingIndex];
+                float angle = Random.Range(45f, 350f);
                 // Random scale between 0.3 and 0.5 and random spin between 45 and 350 degrees keep
                 // repeated toppings from looking identical.
-                float roo = Random.Range(0.3f,0.5f);
-                tut1.transform.DOScale(new Vector3(roo, roo, 0.5f), 0.2f).SetEase(Ease.OutBounce);
-                tut1.transform.DORotate(new Vector3(0, 0, random), 0.3f, RotateMode.Fast).SetEase(Ease.InOutCirc);
+                float scale = Random.Range(0.3f,0.5f);
+                topping.transform.DOScale(new Vector3(scale, scale, 0.5f), 0.2f).SetEase(Ease.OutBounce);
+                topping.transform.DORotate(new Vector3(0, 0, angle), 0.3f, RotateMode.Fast).SetEase(Ease.InOutCirc);
                 // Parenting to "ToppingParent" groups every placed topping under one object.
-                tut1.transform.parent = GameObject.Find("ToppingParent").transform;
+                topping.transform.parent = GameObject.Find("ToppingParent").transform;
 
                 Debug.Log("Started Toppings");
                 GameObject.Find("Click2").GetComponent<AudioSource>().Play();

@@ -32,7 +32,7 @@ public class EatScript1 : MonoBehaviour
             Debug.Log("Started Eating");
             // Clones whatever object is named "DepthMask" at the tap, so the scene must contain
             // one or Find returns null.
-            GameObject tut = Instantiate(GameObject.Find("DepthMask"), new Vector3(offset.x,offset.y,0.0f),Quaternion.identity);
+            Instantiate(GameObject.Find("DepthMask"), new Vector3(offset.x,offset.y,0.0f),Quaternion.identity);
         
             // Checking isPlaying first stops rapid taps from restarting the sound and particles on
             // every bite.

@@ -10,7 +10,6 @@ public class HBXXXRaycastCheck : MonoBehaviour
 
     void Start()
     {
-        int temp = 0;
     }
     void OnMouseDown()
     {
@@ -32,9 +31,8 @@ public class HBXXXRaycastCheck : MonoBehaviour
                 // copy.
                 offset = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 
-                                // Spawns a copy on every frame the button is held, not once per
-                                // tap.
-                                GameObject tut = Instantiate(GameObject.Find("circle"), new Vector3(offset.x,offset.y,0.0f),Quaternion.identity);
+                // Spawns a copy on every frame the button is held, not once per tap.
+                Instantiate(GameObject.Find("circle"), new Vector3(offset.x,offset.y,0.0f),Quaternion.identity);
                 
                 Debug.Log(hit.transform.gameObject.tag);
 
