@@ -13,7 +13,7 @@ public class HBXXX_ScrollGenrator : MonoBehaviour
     public Sprite[] ItemImageList;
     public GameObject ScriptObject;
     public string methodName;
-    int a;
+    int number;
     int previous;
     void Start()
     {
@@ -22,33 +22,32 @@ public class HBXXX_ScrollGenrator : MonoBehaviour
         {
             do
             {
-                a++;
+                number++;
 
                 GameObject newButton = Instantiate(ScrollItemPrefab);
                 newButton.transform.SetParent(SetToChild.transform);
                 if (IsChildSpriteChange == true)
                 {
-                    // a is already incremented, so a - 1 is the 0-based sprite index.
-                    newButton.transform.GetChild(0).GetComponent<Image>().sprite = ItemImageList[a - 1];
+                    // number is already incremented, so number - 1 is the 0-based sprite index.
+                    newButton.transform.GetChild(0).GetComponent<Image>().sprite = ItemImageList[number - 1];
                 }
                 else
                 {
-                    newButton.GetComponent<Image>().sprite = ItemImageList[a - 1];
+                    newButton.GetComponent<Image>().sprite = ItemImageList[number - 1];
                     
                 }
                 
                 newButton.GetComponent<RectTransform>().localScale = Vector3.one;
-                Button btn = newButton.GetComponent<Button>();
                 // Every button is named after the first sprite plus its number, e.g. "cake" gives
                 // "cake1", "cake2".
-                newButton.name = ItemImageList[0].name + string.Empty + a;
+                newButton.name = ItemImageList[0].name + number;
 
                 // A local copy keeps each listener on its own index, not the shared field's final
                 // value.
-                int temp = a;
-                newButton.GetComponent<Button>().onClick.AddListener(() => { ButtonClick(temp); });
+                int buttonNumber = number;
+                newButton.GetComponent<Button>().onClick.AddListener(() => { ButtonClick(buttonNumber); });
 
-            } while (a < ItemImageList.Length);
+            } while (number < ItemImageList.Length);
         }
     }
     

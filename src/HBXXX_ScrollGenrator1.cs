@@ -10,7 +10,7 @@ public class HBXXX_ScrollGenrator1 : MonoBehaviour
     public GameObject ScriptObject;
     public string methodName;
     int length;
-    int a;
+    int childIndex;
     int previous;
     void Start()
     {
@@ -20,15 +20,14 @@ public class HBXXX_ScrollGenrator1 : MonoBehaviour
             {
                 // Child indexes are sent as-is, from 0. With no children the loop still runs once,
                 // so this bound check avoids an out-of-range GetChild.
-                if (a < this.gameObject.transform.childCount)
+                if (childIndex < this.gameObject.transform.childCount)
                 {
-                    GameObject newButton = this.gameObject.transform.GetChild(a).gameObject;
-                    Button btn = newButton.GetComponent<Button>();
-                    int temp = a;
-                    newButton.GetComponent<Button>().onClick.AddListener(() => { ButtonClick(temp); });
+                    GameObject newButton = this.gameObject.transform.GetChild(childIndex).gameObject;
+                    int index = childIndex;
+                    newButton.GetComponent<Button>().onClick.AddListener(() => { ButtonClick(index); });
                 }
-                a++;
-            } while (a < this.gameObject.transform.childCount);
+                childIndex++;
+            } while (childIndex < this.gameObject.transform.childCount);
         }
     }
 

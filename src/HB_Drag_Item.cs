@@ -198,11 +198,9 @@ public class HB_Drag_Item : MonoBehaviour, IPointerDownHandler
                             if (move.transform.position.y < -0.09f)
                             {
                                 inst = false;
-                                    string str_full = (move.transform).name;
                                     // The prefab's name must start with two digits; a name like
                                     // "07cream" gives 7, otherwise Parse throws.
-                                    string suba = str_full.Substring(0, 2);
-                                    GameManager.Instance.Part_Val = int.Parse(suba);
+                                    GameManager.Instance.Part_Val = int.Parse(move.transform.name.Substring(0, 2));
 
                                     if (move!=null)
                                 {
@@ -270,9 +268,7 @@ public class HB_Drag_Item : MonoBehaviour, IPointerDownHandler
                             if (move.transform.position.y < 1.09f)
                             {
                                 inst = false;
-                                string str_full = (move.transform).name;
-                                string suba = str_full.Substring(0, 2);
-                                GameManager.Instance.Bunty_Val = int.Parse(suba);
+                                GameManager.Instance.Bunty_Val = int.Parse(move.transform.name.Substring(0, 2));
                                 if (move != null)
                                 {
                                     move.transform.position = new Vector2(0.03f, 3.46f);
@@ -283,22 +279,22 @@ public class HB_Drag_Item : MonoBehaviour, IPointerDownHandler
                             }
                             else
                             {
-                                MyElsePart();
+                                FallAway();
                             }
                         }
                         else
                         {
-                            MyElsePart();
+                            FallAway();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        FallAway();
                     }
                 }
                 else
                 {
-                    MyElsePart();
+                    FallAway();
                 }
             }
         }
@@ -307,7 +303,7 @@ public class HB_Drag_Item : MonoBehaviour, IPointerDownHandler
     /// <summary>
     /// Shared miss handling for "Items2"; it matches the inline falling code used for "Items".
     /// </summary>
-    void MyElsePart()
+    void FallAway()
     {
         move.AddComponent<Rigidbody>();
         move.GetComponent<Rigidbody>().AddForce(-transform.forward * 10.0f);

@@ -15,11 +15,11 @@ public class MainMenu : MonoBehaviour {
         // the menu.
         if(GameObject.Find("BGSound2"))
         {
-            GameObject tempObj = GameObject.Find("BGSound2");
+            GameObject soundObject = GameObject.Find("BGSound2");
 
-            tempObj.transform.GetChild(0).gameObject.GetComponent<AudioSource>().Stop();
-            tempObj.transform.GetChild(1).gameObject.GetComponent<AudioSource>().Stop();
-            tempObj.transform.GetChild(2).gameObject.GetComponent<AudioSource>().Stop();
+            soundObject.transform.GetChild(0).gameObject.GetComponent<AudioSource>().Stop();
+            soundObject.transform.GetChild(1).gameObject.GetComponent<AudioSource>().Stop();
+            soundObject.transform.GetChild(2).gameObject.GetComponent<AudioSource>().Stop();
         }
         AdsHandler.Instance.ShowChartboost();
     }

@@ -89,10 +89,9 @@ public class MixingScene : MonoBehaviour
     IEnumerator ButterIn()
     {
         yield return null;
-        Vector3 pox = GameObject.Find("butter").transform.localPosition;
         // The butter's local position is used as a world target here, so the two only match while
         // butter's parent sits at the origin.
-        GameObject.Find("butterp").transform.DOMove(pox, 0.5f);
+        GameObject.Find("butterp").transform.DOMove(GameObject.Find("butter").transform.localPosition, 0.5f);
         GameObject.Find("butterp").GetComponent<SpriteRenderer>().DOFade(0, 0).SetDelay(0.5f);
         GameObject.Find("butter").GetComponent<SpriteRenderer>().DOFade(1, 0).SetDelay(0.5f);
         yield return new WaitForSeconds(2);

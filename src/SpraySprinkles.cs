@@ -37,20 +37,20 @@ public class SpraySprinkles : MonoBehaviour
                         var xPos = Random.Range(-1.3f, 1.3f);
                         // Sprinkles spawn across x in [-1.3, 1.3] at the tap height, not at the
                         // tap's x.
-                        var r = Instantiate(prefabSprikle, new Vector3(xPos, hit.point.y), Quaternion.identity);
-                        r.GetComponent<SpriteRenderer>().tag = TagName;
+                        var sprinkle = Instantiate(prefabSprikle, new Vector3(xPos, hit.point.y), Quaternion.identity);
+                        sprinkle.GetComponent<SpriteRenderer>().tag = TagName;
 
-                        r.transform.SetParent(sprinklesParent.transform);
-                        r.transform.DOScale(Random.Range(0.3f, 0.5f), 0.3f);
+                        sprinkle.transform.SetParent(sprinklesParent.transform);
+                        sprinkle.transform.DOScale(Random.Range(0.3f, 0.5f), 0.3f);
                         // Taps above 2.85 drop sprinkles to between 0.85 and 2.85. Lower taps drop
                         // them to between 0.7 and the tap height.
                         if (mousePos.y > 2.85f)
                         {
-                            r.transform.DOMoveY(Random.Range(0.85f, 2.85f), 1f);
+                            sprinkle.transform.DOMoveY(Random.Range(0.85f, 2.85f), 1f);
                         }
                         else
                         {
-                            r.transform.DOMoveY(Random.Range(0.7f, mousePos.y), 1f);
+                            sprinkle.transform.DOMoveY(Random.Range(0.7f, mousePos.y), 1f);
                         }
 
                         // Plays once per sprinkle, so N sprinkles play N chimes in the same frame.
