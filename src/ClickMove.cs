@@ -3,8 +3,6 @@ using UnityEngine;
 public class ClickMove : MonoBehaviour
 {
 
-    float mousex;
-    float mousey;
     Vector2 mouseposition;
     // Use this for initialization
     void Start()
@@ -19,10 +17,7 @@ public class ClickMove : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0))
         {
-            mouseposition = Input.mousePosition;
-            mousex = Input.mousePosition.x;
-            mousey = Input.mousePosition.y;
-            mouseposition = Camera.main.ScreenToWorldPoint(new Vector2(mousex, mousey));
+            mouseposition = Camera.main.ScreenToWorldPoint(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
 
             // Needs an object named Click_Particale in the scene, or this throws. It is given a
             // world point as localPosition, so it lines up only if its parent sits at the origin.

@@ -62,18 +62,18 @@ public class DragDrop2D : MonoBehaviour {
         {
             return;
         }
-        GameManager.Instance.old_pos = base.transform.localPosition;
+        GameManager.Instance.old_pos = transform.localPosition;
         // z of 10 is the depth handed to ScreenToWorldPoint; the offset keeps the grab point under
         // the cursor instead of snapping the tool's pivot to it.
-        offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
+        offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
 
-        if(base.gameObject.transform.position.x > BL.x)
+        if(gameObject.transform.position.x > BL.x)
         {
-            if (base.gameObject.transform.position.y > BL.y)
+            if (gameObject.transform.position.y > BL.y)
             {
-                if (base.gameObject.transform.position.x < TR.x)
+                if (gameObject.transform.position.x < TR.x)
                 {
-                    if (base.gameObject.transform.position.y < TR.y)
+                    if (gameObject.transform.position.y < TR.y)
                     {
                     }
                 }
@@ -86,9 +86,6 @@ public class DragDrop2D : MonoBehaviour {
     /// </summary>
     void DrawLine()
     {
-        Vector3 tempMousePos = Input.mousePosition;
-        tempMousePos.z = thisCamera.nearClipPlane;
-
         Vector3 pos = startingPoint.transform.position;
 
         float distance = Vector3.Distance(lastPos, pos);
@@ -117,13 +114,13 @@ public class DragDrop2D : MonoBehaviour {
         Vector3 mousePoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f);
         // Moving first and then testing means the bounds check uses this frame's position.
         transform.position = Camera.main.ScreenToWorldPoint(mousePoint) + offset;
-        if (base.gameObject.transform.localPosition.x > BL.x)
+        if (gameObject.transform.localPosition.x > BL.x)
         {
-            if (base.gameObject.transform.localPosition.y > BL.y)
+            if (gameObject.transform.localPosition.y > BL.y)
             {
-                if (base.gameObject.transform.localPosition.x < TR.x)
+                if (gameObject.transform.localPosition.x < TR.x)
                 {
-                    if (base.gameObject.transform.localPosition.y < TR.y)
+                    if (gameObject.transform.localPosition.y < TR.y)
                     {
                         // Only the first in-bounds drag frame after entering the area creates a
                         // new line object and starts the cream sound.
@@ -166,7 +163,7 @@ public class DragDrop2D : MonoBehaviour {
         ResetLine();
         initLine = false;
         // The tool snaps back to the position stored in GameManager when released.
-        base.transform.localPosition = GameManager.Instance.old_pos;
+        transform.localPosition = GameManager.Instance.old_pos;
         if (GameObject.Find("cream_s"))
         {
             GameObject.Find("cream_s").GetComponent<AudioSource>().Stop();

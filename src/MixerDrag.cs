@@ -78,8 +78,8 @@ public class MixerDrag : MonoBehaviour
             // normalizedTime >= 1. For a 2 s clip at normalizedTime 1.0, 2 >= 2. Looping states
             // keep raising normalizedTime past 1, so the check still passes.
             float length = myAnimatorClip[0].clip.length;
-            float normalisedTime = (_animationStateinfo.normalizedTime);
-            float positionInAnim = (length * normalisedTime);
+            float normalisedTime = _animationStateinfo.normalizedTime;
+            float positionInAnim = length * normalisedTime;
             // oneTimeonly is never reset, so the completion actions run only once per component.
             if (!oneTimeonly)
             {

@@ -32,7 +32,7 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
     int part;
     int step;
-    int fs;
+    int finishedStep;
 
     bool pressed;
 
@@ -242,7 +242,7 @@ public class SetupCupcakeFoundation : MonoBehaviour
     {
         // Colour buttons are numbered from 1, so clr 1 selects PoopLayers[0]; a clr of 0 gives
         // index -1 and throws.
-        int clrDecrement = clr - 1;
+        int colorIndex = clr - 1;
 
         // Waits one frame before touching the scene objects.
         yield return null;
@@ -273,11 +273,11 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
                 
                 
-                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[12];
+                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[12];
                     temStep++;
                 
 
-              LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[11];
+              LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[11];
                
                 break;
             case 1:
@@ -286,11 +286,11 @@ public class SetupCupcakeFoundation : MonoBehaviour
                 
                
               
-                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[10];
+                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[10];
                     temStep++;
                
 
-                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[9];
+                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[9];
 
                 break;
             case 2:
@@ -300,11 +300,11 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
 
                 
-                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[8];
+                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[8];
                     temStep++;
                 
 
-                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[7];
+                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[7];
                 break;
             case 3:
                 length = PoopLayers[step].mySprite.Length;
@@ -313,11 +313,11 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
 
                
-                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[6];
+                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[6];
                     temStep++;
                 
 
-             LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[5];
+             LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[5];
                 break;
             case 4:
                 length = PoopLayers[step].mySprite.Length;
@@ -325,10 +325,10 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
                 
 
-                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[3];
+                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[3];
                
                     temStep++;
-                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[4];
+                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[4];
                
 
                
@@ -341,11 +341,11 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
 
                
-                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[2];
+                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[2];
                     temStep++;
                 
 
-                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[1];
+                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[1];
                 break;
             case 6:
                 length = PoopLayers[step].mySprite.Length;
@@ -353,13 +353,13 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
 
 
-                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[0];
+                LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[0];
 
 
                
 
                    temStep++;
-                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[clrDecrement].mySprite[0];
+                    LayerObject[step].GetComponent<SpriteRenderer>().sprite = PoopLayers[colorIndex].mySprite[0];
                 
 
                 
@@ -393,7 +393,7 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
         LayerObject[step].gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().enabled = true;
 
-        fs = step;
+        finishedStep = step;
         
     }
     void DonePooping()
@@ -716,7 +716,7 @@ public class SetupCupcakeFoundation : MonoBehaviour
 
         // Topping buttons are numbered from 1, so final 1 copies child 0; each copy lands at a
         // random x in -1..1 and y in -2..3 and is kept in the scene.
-        GameObject mainParent = (GameObject)Instantiate(GameObject.Find("Toppings").transform.GetChild(final - 1).gameObject, new Vector3(x, y), Quaternion.identity);
+        Instantiate(GameObject.Find("Toppings").transform.GetChild(final - 1).gameObject, new Vector3(x, y), Quaternion.identity);
 
         GameObject.Find("fwd1 (1)").transform.DOMoveX(2.2f, 0.5f);
 
