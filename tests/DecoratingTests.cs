@@ -7,18 +7,18 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 12 to 21: SetupCupcakeFoundation's stages, bites, toppings, sprinkles and scroll lists.</summary>
+/// <summary>SetupCupcakeFoundation's stages, bites, toppings, sprinkles and scroll lists.</summary>
 public class DecoratingTests
 {
-    static GameObject F, B, P2;
-    static SetupCupcakeFoundation S;
-    static GameObject[] Ls, Ws;
-    static readonly Dictionary<string, GameObject> P = new Dictionary<string, GameObject>();
+    static GameObject Foundation, ActionButton, Pipping2;
+    static SetupCupcakeFoundation Setup;
+    static GameObject[] Lines, WhiteLines;
+    static readonly Dictionary<string, GameObject> Panels = new Dictionary<string, GameObject>();
 
-    static Sprite[] Sp(string n, int k) => Enumerable.Range(0, k).Select(i => new Sprite(n + i)).ToArray();
-    static GameObject G(string n) => GameObject.Find(n);
+    static Sprite[] Sprites(string n, int k) => Enumerable.Range(0, k).Select(i => new Sprite(n + i)).ToArray();
+    static GameObject Find(string n) => GameObject.Find(n);
     static string Name(GameObject o) => o.GetComponent<SpriteRenderer>().sprite.name;
-    static bool On(string n) => P[n].activeInHierarchy;
+    static bool On(string n) => Panels[n].activeInHierarchy;
 
     static GameObject Kids(string n, int k, Transform p = null, bool on = true, float x = 0, float y = 20)
     {
@@ -34,15 +34,15 @@ public class DecoratingTests
     static void Build(bool done = false)
     {
         TestScene.New();
-        F = new GameObject("SetupCupcakeFoundation");
-        F.SetActive(false);
-        F.transform.position = new Vector3(0, 0, 1);
-        F.transform.localScale = Vector3.one * 40;
-        S = F.AddComponent<SetupCupcakeFoundation>();
-        S.cupcakeDone = done;
+        Foundation = new GameObject("SetupCupcakeFoundation");
+        Foundation.SetActive(false);
+        Foundation.transform.position = new Vector3(0, 0, 1);
+        Foundation.transform.localScale = Vector3.one * 40;
+        Setup = Foundation.AddComponent<SetupCupcakeFoundation>();
+        Setup.cupcakeDone = done;
         foreach (string n in "1Cup,2Cup,BC (1),MainCupcakeObject,TaskParticles,fwd1,fwd2,Spoon,Sounds_cream,star,BrustconeStars (1),PipingWhite2,cookies1,Panel (3),Panel (4),Hand-Indicator,Toy,ColorBtn,eat,DMP,DepthMask,Hands".Split(','))
             TestScene.Sprite(n, 0, 20, typeof(ParticleSystem), typeof(AudioSource));
-        G("star").AddComponent<JumpOver>().enabled = false;
+        Find("star").AddComponent<JumpOver>().enabled = false;
         Kids("LineDrawer", 1, on: false);
         Kids("PipingWhite", 2);
         Kids("Toppings", 1);
@@ -50,41 +50,41 @@ public class DecoratingTests
         Kids("FinalButtons", 1, on: false);
         Transform cp = Kids("ColorsParent", 0).transform;
         for (int i = 0; i < 2; i++) Kids("c" + i, 2, cp, false);
-        Kids("p", 0, (P2 = TestScene.Button("pipping2", F, "", 1.25f, 3)).transform);
-        GameObject bb = TestScene.Button("BackBubble", F, "", -4, 2);
+        Kids("p", 0, (Pipping2 = TestScene.Button("pipping2", Foundation, "", 1.25f, 3)).transform);
+        GameObject bb = TestScene.Button("BackBubble", Foundation, "", -4, 2);
         Kids("b", 0, bb.transform);
         bb.GetComponent<SpriteRenderer>().enabled = false;
         bb.AddComponent<_2dxFX_Liquid>();
-        B = TestScene.Button("B", F, "", -8, -4.5f);
-        TestScene.Button("BC", F, "ClickBakedCupcake", -5, -3);
-        TestScene.Button("fwd1 (1)", F, "NextThing4", 12.2f, -4);
+        ActionButton = TestScene.Button("B", Foundation, "", -8, -4.5f);
+        TestScene.Button("BC", Foundation, "ClickBakedCupcake", -5, -3);
+        TestScene.Button("fwd1 (1)", Foundation, "NextThing4", 12.2f, -4);
         foreach (string n in "cupcakePannel,cupcakePannel2Button,cupcakePannel1,ToysPannel,frontToppingButton,frontToppingPannel,ToppingcolorsPannel,ToppingFinalPannel,sideToppingPannel,colorbarx".Split(','))
         {
-            P[n] = new GameObject(n);
-            P[n].SetActive(false);
-            TestScene.Set(S, n, P[n]);
+            Panels[n] = new GameObject(n);
+            Panels[n].SetActive(false);
+            TestScene.Set(Setup, n, Panels[n]);
         }
         foreach (var (f, n, k) in new[] { ("CupcakeBack", "b", 4), ("CupcakeFront", "f", 4), ("CakeCream", "c", 5), ("CupcakeToys", "t", 3), ("frontToppingSprites", "ft", 3), ("SideSprites", "s", 9) })
-            TestScene.Set(S, f, Sp(n, k));
-        TestScene.Set(S, "Step1", new[] { new GameObject("s1") });
-        TestScene.Set(S, "Lines", Ls = Row("line"));
-        TestScene.Set(S, "WhiteLines", Ws = Row("white"));
-        TestScene.Set(S, "pipping2", P2);
-        S.LayerObject = Row("layer");
-        S.PoopLayers = Enumerable.Range(1, 7).Select(c => new SetupCupcakeFoundation.ImageStruct { mySprite = Sp("p" + c + "_", 13) }).ToArray();
-        F.SetActive(true);
+            TestScene.Set(Setup, f, Sprites(n, k));
+        TestScene.Set(Setup, "Step1", new[] { new GameObject("s1") });
+        TestScene.Set(Setup, "Lines", Lines = Row("line"));
+        TestScene.Set(Setup, "WhiteLines", WhiteLines = Row("white"));
+        TestScene.Set(Setup, "pipping2", Pipping2);
+        Setup.LayerObject = Row("layer");
+        Setup.PoopLayers = Enumerable.Range(1, 7).Select(c => new SetupCupcakeFoundation.ImageStruct { mySprite = Sprites("p" + c + "_", 13) }).ToArray();
+        Foundation.SetActive(true);
         Host.Step();
     }
 
     static void Tap(GameObject g) => TestScene.Click(g.transform.position.x, g.transform.position.y);
     static void Tap(string a, int n = 0)
     {
-        tk2dButton b = B.GetComponent<tk2dButton>();
+        tk2dButton b = ActionButton.GetComponent<tk2dButton>();
         b.ActionDown = a;
         b.itemNumber = n;
-        Tap(B);
+        Tap(ActionButton);
     }
-    static void Fwd() { TestScene.Seconds(0.6f); Tap(G("fwd1 (1)")); }
+    static void Fwd() { TestScene.Seconds(0.6f); Tap(Find("fwd1 (1)")); }
 
     /// <summary>A scroll list wired by HBXXX_ScrollGenrator1 over k existing buttons.</summary>
     static Transform List(GameObject t, string m, int k)
@@ -97,16 +97,16 @@ public class DecoratingTests
         return l.transform;
     }
     static void Hit(Transform l, int n) => l.GetChild(n).GetComponent<Button>().onClick.Invoke();
-    static void Pick(string m, int n, GameObject t = null) => Hit(List(t ?? F, m, n + 1), n);
+    static void Pick(string m, int n, GameObject t = null) => Hit(List(t ?? Foundation, m, n + 1), n);
 
     static void Ends()
     {
-        Assert.True(G("FinalButtons").transform.GetChild(0).gameObject.activeInHierarchy);
+        Assert.True(Find("FinalButtons").transform.GetChild(0).gameObject.activeInHierarchy);
         Assert.Equal(new[] { "video" }, Advertisement.shown);
-        Assert.NotNull(F.GetComponent<EatScript1>());
+        Assert.NotNull(Foundation.GetComponent<EatScript1>());
     }
 
-    // Jobs 12-13: liner and cream are stored, shown and restored; NextThing2 loads the scene of each cupcake.
+    // Liner and cream are stored, shown and restored; NextThing2 loads the scene of each cupcake.
     [Fact]
     public void LinerAndCreamAreStoredShownRestoredAndPickTheScene()
     {
@@ -114,21 +114,21 @@ public class DecoratingTests
         Tap("cupcakeTime");
         Assert.True(On("cupcakePannel"));
         Pick("ButtonClick", 2);
-        Tap(G("BC"));
-        Assert.False(G("BC").GetComponent<tk2dButton>().enabled);
-        Assert.True(G("TaskParticles").GetComponent<ParticleSystem>().isPlaying);
+        Tap(Find("BC"));
+        Assert.False(Find("BC").GetComponent<tk2dButton>().enabled);
+        Assert.True(Find("TaskParticles").GetComponent<ParticleSystem>().isPlaying);
         Tap("NextThing");
         Assert.True(On("cupcakePannel2Button") && !On("cupcakePannel"));
         Tap("CreamTime");
-        G("BC (1)").GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
+        Find("BC (1)").GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
         Pick("SelectCream", 3);
         Tap("CompleteMask");
-        Assert.Equal(SpriteMaskInteraction.None, G("BC (1)").GetComponent<SpriteRenderer>().maskInteraction);
-        Assert.True(G("LineDrawer").transform.GetChild(0).gameObject.activeInHierarchy && !On("cupcakePannel1"));
+        Assert.Equal(SpriteMaskInteraction.None, Find("BC (1)").GetComponent<SpriteRenderer>().maskInteraction);
+        Assert.True(Find("LineDrawer").transform.GetChild(0).gameObject.activeInHierarchy && !On("cupcakePannel1"));
         Assert.Equal((2, 3), (GameManager.Instance.Liner, GameManager.Instance.Cream));
         for (int c = 0; c < 4; c++)
         {
-            Assert.Equal(("b2", "f2", "c3"), (Name(G("1Cup")), Name(G("2Cup")), Name(G("BC (1)"))));
+            Assert.Equal(("b2", "f2", "c3"), (Name(Find("1Cup")), Name(Find("2Cup")), Name(Find("BC (1)"))));
             if (c == 3) break;
             GameManager.Instance.CupCake = c + 1;
             Tap("NextThing2");
@@ -137,7 +137,7 @@ public class DecoratingTests
         }
     }
 
-    // Jobs 14-15: seven colour presses pipe the layers (presses mid-layer ignored), then seven lines open front toppings.
+    // Seven colour presses pipe the layers (presses mid-layer ignored), then seven lines open front toppings.
     [Fact]
     public void SevenColourPressesPipeTheLayersThenSevenLinesOpenFrontToppings()
     {
@@ -147,45 +147,45 @@ public class DecoratingTests
             Tap("Colros", k % 3 + 1);
             Tap("Colros", (k + 1) % 3 + 1);
             TestScene.Seconds(4.5f);
-            Assert.Equal("p" + (k % 3 + 1) + "_" + (12 - 2 * k), Name(S.LayerObject[k]));
-            Assert.Equal("p" + (k % 3 + 1) + "_" + Math.Max(11 - 2 * k, 0), Name(S.LayerObject[k].transform.GetChild(0).gameObject));
+            Assert.Equal("p" + (k % 3 + 1) + "_" + (12 - 2 * k), Name(Setup.LayerObject[k]));
+            Assert.Equal("p" + (k % 3 + 1) + "_" + Math.Max(11 - 2 * k, 0), Name(Setup.LayerObject[k].transform.GetChild(0).gameObject));
         }
         for (int n = 0; n < 7; n++)
         {
-            Assert.True(P2.activeInHierarchy && Ls[n].activeInHierarchy && !Ws[n].activeInHierarchy);
-            Tap(P2);
-            Assert.True(Ws[n].activeInHierarchy);
+            Assert.True(Pipping2.activeInHierarchy && Lines[n].activeInHierarchy && !WhiteLines[n].activeInHierarchy);
+            Tap(Pipping2);
+            Assert.True(WhiteLines[n].activeInHierarchy);
             TestScene.Seconds(2.7f);
-            Assert.False(Ls[n].activeInHierarchy);
+            Assert.False(Lines[n].activeInHierarchy);
         }
-        Assert.True(On("frontToppingPannel") && !P2.activeInHierarchy);
+        Assert.True(On("frontToppingPannel") && !Pipping2.activeInHierarchy);
     }
 
-    // Job 16: the side-topping path ends with final buttons, a Unity ad and EatScript1.
+    // The side-topping path ends with final buttons, a Unity ad and EatScript1.
     [Fact]
     public void SideToppingsEndWithFinalButtonsAnAdAndBites()
     {
         Build();
         Advertisement.SetReady(ShowResult.Finished);
         Pick("selectFrontTop", 2);
-        Assert.Equal("ft2", Name(G("cookies1")));
+        Assert.Equal("ft2", Name(Find("cookies1")));
         Fwd();
         Assert.True(On("ToppingcolorsPannel"));
         Pick("ColorTopping", 1);
-        Assert.True(G("c1").transform.GetChild(1).gameObject.activeInHierarchy);
+        Assert.True(Find("c1").transform.GetChild(1).gameObject.activeInHierarchy);
         Fwd();
         Assert.True(On("ToppingFinalPannel") && !On("ToppingcolorsPannel"));
         Pick("ToppingFinal", 1);
-        Assert.NotNull(G("Toppings0(Clone)"));
+        Assert.NotNull(Find("Toppings0(Clone)"));
         Fwd();
         Assert.True(On("sideToppingPannel"));
         for (int i = 1; i <= 8; i++) Pick("SelectSideTopping", i);
-        Assert.Equal("s7", Name(G("ObjectSelect").transform.GetChild(7).gameObject));
+        Assert.Equal("s7", Name(Find("ObjectSelect").transform.GetChild(7).gameObject));
         Assert.False(On("sideToppingPannel"));
         Ends();
     }
 
-    // Job 17: the toy-and-bubble path removes the liquid effect and ends the same way.
+    // The toy-and-bubble path removes the liquid effect and ends the same way.
     [Fact]
     public void ToyAndBubbleEndWithFinalButtonsAnAdAndNoLiquid()
     {
@@ -194,21 +194,21 @@ public class DecoratingTests
         Tap("BubbleButton");
         Assert.True(On("ToysPannel"));
         Pick("SelectToy", 2);
-        Assert.Equal("t2", Name(G("Toy")));
+        Assert.Equal("t2", Name(Find("Toy")));
         Tap("NextThingBubble");
-        GameObject b = G("BackBubble");
+        GameObject b = Find("BackBubble");
         Assert.True(!On("ToysPannel") && b.GetComponent<SpriteRenderer>().enabled);
         Tap(b);
         TestScene.Seconds(1);
         Assert.Null(b.GetComponent<_2dxFX_Liquid>());
         foreach (string s in "NextThing21,FrontToppingBtn1,ColorButton,NextThing1,NextThingBubbleEnds".Split(',')) Tap(s);
         Assert.True(On("frontToppingPannel") && On("colorbarx") && !On("frontToppingButton"));
-        Assert.Null(G("s1"));
+        Assert.Null(Find("s1"));
         Assert.Null(b.GetComponent<tk2dButton>());
         Ends();
     }
 
-    // Job 18: bites copy DepthMask where tapped, only within 12 units.
+    // Bites copy DepthMask where tapped, only within 12 units.
     [Fact]
     public void BitesLandWhereTappedWithinTwelveUnits()
     {
@@ -216,13 +216,13 @@ public class DecoratingTests
         Tap("NextThingBubbleEnds");
         Camera.main.transform.position = new Vector3(6, 0, -10);
         TestScene.Click(13, 0);
-        Assert.Null(G("DepthMask(Clone)"));
+        Assert.Null(Find("DepthMask(Clone)"));
         TestScene.Click(11, 1);
-        Assert.True(G("DepthMask(Clone)").transform.position == new Vector3(11, 1, 0));
-        Assert.True(G("eat").GetComponent<AudioSource>().isPlaying && G("DMP").GetComponent<ParticleSystem>().isPlaying);
+        Assert.True(Find("DepthMask(Clone)").transform.position == new Vector3(11, 1, 0));
+        Assert.True(Find("eat").GetComponent<AudioSource>().isPlaying && Find("DMP").GetComponent<ParticleSystem>().isPlaying);
     }
 
-    // Job 19: toppings land where tapped after a choice, only within 4 units.
+    // Toppings land where tapped after a choice, only within 4 units.
     [Fact]
     public void ToppingsLandWhereTappedAfterAChoiceWithinFourUnits()
     {
@@ -231,7 +231,7 @@ public class DecoratingTests
         e.transform.localScale = Vector3.one * 12;
         var s = e.GetComponent<EatScript>();
         s.topping1 = TestScene.Sprite("top", 0, 20);
-        s.sprite1 = Sp("e", 3);
+        s.sprite1 = Sprites("e", 3);
         Transform p = new GameObject("ToppingParent").transform;
         new GameObject("Click1", typeof(AudioSource));
         new GameObject("Click2", typeof(AudioSource));
@@ -243,10 +243,10 @@ public class DecoratingTests
         Assert.Equal(1, p.childCount);
         Assert.True(p.GetChild(0).position == new Vector3(1, 1, 0));
         Assert.Equal("e1", Name(p.GetChild(0).gameObject));
-        Assert.True(G("Click2").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Find("Click2").GetComponent<AudioSource>().isPlaying);
     }
 
-    // Job 20: a tap sprays sprinkles only between NextThing4 and NextThing5.
+    // A tap sprays sprinkles only between NextThing4 and NextThing5.
     [Fact]
     public void SprinklesSprayOnlyWhileTheToppingColoursAreOpen()
     {
@@ -268,14 +268,14 @@ public class DecoratingTests
         Assert.Equal(5, p.childCount);
         Assert.Equal("Sprinkle", p.GetChild(4).gameObject.tag);
         Assert.Equal(5, m.GetComponent<AudioSource>().oneShots.Count);
-        Assert.False(G("Hands").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(Find("Hands").GetComponent<SpriteRenderer>().enabled);
         Pick("ColorTopping", 0);
         Fwd();
         TestScene.Click(0, 1);
         Assert.Equal(5, p.childCount);
     }
 
-    // Job 21: generated buttons are named and numbered; both lists send the clicked index.
+    // Generated buttons are named and numbered; both lists send the clicked index.
     [Fact]
     public void ScrollListsNameTheirButtonsAndSendTheClickedIndex()
     {
@@ -283,15 +283,15 @@ public class DecoratingTests
         var g = new GameObject("list").AddComponent<HBXXX_ScrollGenrator>();
         g.ScrollItemPrefab = new GameObject("item", typeof(RectTransform), typeof(Image), typeof(Button));
         Transform c = (g.SetToChild = new GameObject("content")).transform;
-        g.ItemImageList = Sp("liner", 3);
-        g.ScriptObject = F;
+        g.ItemImageList = Sprites("liner", 3);
+        g.ScriptObject = Foundation;
         g.methodName = "ButtonClick";
         Host.Step();
         Assert.Equal("liner01 liner02 liner03", string.Join(" ", Enumerable.Range(0, 3).Select(i => c.GetChild(i).name)));
         Assert.Equal("liner1", c.GetChild(1).GetComponent<Image>().sprite.name);
         Hit(c, 1);
         Assert.Equal(2, GameManager.Instance.Liner);
-        Transform l = List(F, "ButtonClick", 4);
+        Transform l = List(Foundation, "ButtonClick", 4);
         Hit(l, 0);
         Assert.Equal(0, GameManager.Instance.Liner);
         Hit(l, 3);

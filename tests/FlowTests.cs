@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 5: splash, main menu, back key, cupcake selection, final buttons.</summary>
+/// <summary>Splash, main menu, back key, cupcake selection, final buttons.</summary>
 public class FlowTests
 {
     [Fact]

@@ -5,18 +5,18 @@ using UnityEngine.UI;
 using Xunit;
 using static TestScene;
 
-/// <summary>Jobs 6 to 11: ingredients, on to the oven, topping preview, mixer and spoon, cream, baking.</summary>
+/// <summary>Ingredients, on to the oven, topping preview, mixer and spoon, cream, baking.</summary>
 public class MixingTests
 {
     class Spy : MonoBehaviour { public int n; void BakinPowderIn() => n++; void Mixed() => n++; }
 
-    static GameObject F(string n) => GameObject.Find(n);
-    static T C<T>(string n) => F(n).GetComponent<T>();
+    static GameObject Find(string n) => GameObject.Find(n);
+    static T Get<T>(string n) => Find(n).GetComponent<T>();
     static string Scene => SceneManager.GetActiveScene().name;
 
     static void Drag(string n, float x, float y)
     {
-        Vector3 p = F(n).transform.position;
+        Vector3 p = Find(n).transform.position;
         Press(p.x, p.y); Move(x, y); Move(x, y); Release();
     }
 
@@ -34,7 +34,7 @@ public class MixingTests
         return m;
     }
 
-    /// <summary>Job 6: ingredients dragged onto pink-bowl run the chain to the machine; a drag off the bowl sends nothing.</summary>
+    /// <summary>Ingredients dragged onto pink-bowl run the chain to the machine; a drag off the bowl sends nothing.</summary>
     [Fact]
     public void IngredientsDraggedOntoTheBowlRunTheChain()
     {
@@ -49,12 +49,12 @@ public class MixingTests
         foreach (string n in new[] { "bpp", "fp", "fp (1)", "PSW", "TaskParticles" }) new GameObject(n, typeof(ParticleSystem));
         foreach (string n in new[] { "Flour_Sound", "Egg", "Salt", "Water2", "blender" }) new GameObject(n, typeof(AudioSource));
         new GameObject("machine-2animation", typeof(Animator)).GetComponent<Animator>().enabled = false;
-        F("eggInPlate").transform.SetParent(F("plateEgg").transform);
-        F("butterp").transform.SetParent(F("plateButter").transform);
-        F("salt1").transform.SetParent(F("salt0").transform);
-        F("baking-powder").transform.position = new Vector3(-2.09f, 0.57f);
-        Set(ms.GetComponent<MixingScene>(), "FinalLayersBefore", new[] { F("L0"), F("L1") });
-        MixiSprite mix = F("FinalLayer").AddComponent<MixiSprite>();
+        Find("eggInPlate").transform.SetParent(Find("plateEgg").transform);
+        Find("butterp").transform.SetParent(Find("plateButter").transform);
+        Find("salt1").transform.SetParent(Find("salt0").transform);
+        Find("baking-powder").transform.position = new Vector3(-2.09f, 0.57f);
+        Set(ms.GetComponent<MixingScene>(), "FinalLayersBefore", new[] { Find("L0"), Find("L1") });
+        MixiSprite mix = Find("FinalLayer").AddComponent<MixiSprite>();
         mix.MySprites = new[] { new Sprite("m1"), new Sprite("m2"), new Sprite("m3") };
         Spy spy = ms.GetComponent<Spy>();
         Host.Step();
@@ -63,24 +63,24 @@ public class MixingTests
         Assert.Equal(0, spy.n);
         foreach (string n in drag)
         {
-            Assert.InRange(F(n).transform.position.x, -2.2f, 2.1f);
+            Assert.InRange(Find(n).transform.position.x, -2.2f, 2.1f);
             Drag(n, 0, 0);
             Seconds(7);
-            Assert.Null(F(n));
+            Assert.Null(Find(n));
         }
         Assert.Equal(1, spy.n);
-        Assert.Same(mix.MySprites[2], C<SpriteRenderer>("FinalLayer").sprite);
-        Assert.Equal(2, F("fwdBTN").transform.position.x, 3);
+        Assert.Same(mix.MySprites[2], Get<SpriteRenderer>("FinalLayer").sprite);
+        Assert.Equal(2, Find("fwdBTN").transform.position.x, 3);
         foreach (string n in new[] { "baking-powderl", "bowl-flour", "egg1", "butter", "sugl", "salt", "Milk", "FinalLayer" })
-            Assert.Equal(1, C<SpriteRenderer>(n).color.a, 3);
-        foreach (string n in new[] { "sugb", "L0", "L1" }) Assert.Equal(0, C<SpriteRenderer>(n).color.a, 3);
-        foreach (string n in new[] { "bpp", "fp", "fp (1)", "PSW", "TaskParticles" }) Assert.True(C<ParticleSystem>(n).isPlaying);
-        foreach (string n in new[] { "Egg", "Salt", "Water2" }) Assert.True(C<AudioSource>(n).isPlaying);
-        Assert.False(C<AudioSource>("Flour_Sound").isPlaying || C<AudioSource>("blender").isPlaying);
-        Assert.True(C<Animator>("machine-2animation").enabled);
+            Assert.Equal(1, Get<SpriteRenderer>(n).color.a, 3);
+        foreach (string n in new[] { "sugb", "L0", "L1" }) Assert.Equal(0, Get<SpriteRenderer>(n).color.a, 3);
+        foreach (string n in new[] { "bpp", "fp", "fp (1)", "PSW", "TaskParticles" }) Assert.True(Get<ParticleSystem>(n).isPlaying);
+        foreach (string n in new[] { "Egg", "Salt", "Water2" }) Assert.True(Get<AudioSource>(n).isPlaying);
+        Assert.False(Get<AudioSource>("Flour_Sound").isPlaying || Get<AudioSource>("blender").isPlaying);
+        Assert.True(Get<Animator>("machine-2animation").enabled);
     }
 
-    /// <summary>Job 7: fwdBTN disables itself, asks AdMob, fades the LoadingCanvas in over 2 s, then loads OvenScene.</summary>
+    /// <summary>The fwdBTN button disables itself, asks AdMob, fades the LoadingCanvas in over 2 s, then loads OvenScene.</summary>
     [Fact]
     public void FwdButtonFadesTheLoadingCanvasInThenLoadsTheOven()
     {
@@ -98,7 +98,7 @@ public class MixingTests
         Host.Step();
         Click(2, 0);
         Seconds(1.9f);
-        Image fade = F("LoadingCanvas(Clone)").transform.GetChild(0).GetComponent<Image>();
+        Image fade = Find("LoadingCanvas(Clone)").transform.GetChild(0).GetComponent<Image>();
         Assert.InRange(fade.color.a, 0.9f, 0.999f);
         Assert.False(btn.GetComponent<tk2dButton>().enabled);
         Assert.Equal(0, btn.GetComponent<SpriteRenderer>().color.a);
@@ -109,7 +109,7 @@ public class MixingTests
         Assert.Equal("OvenScene", Scene);
     }
 
-    /// <summary>Job 8: a dragged topping shows child 2 on the left, child 1 on the right, child 0 between.</summary>
+    /// <summary>A dragged topping shows child 2 on the left, child 1 on the right, child 0 between.</summary>
     [Fact]
     public void ToppingPreviewShowsAChildByX()
     {
@@ -126,7 +126,7 @@ public class MixingTests
         Release();
     }
 
-    /// <summary>Job 9: the mixer mixes only inside its area with its drag sound, then moves nextItem; the spoon calls its method; each once.</summary>
+    /// <summary>The mixer mixes only inside its area with its drag sound, then moves nextItem; the spoon calls its method; each once.</summary>
     [Fact]
     public void MixerAndSpoonMixOnlyInsideTheirAreaAndCompleteOnce()
     {
@@ -172,7 +172,7 @@ public class MixingTests
         Assert.Equal(1, spy.n);
     }
 
-    /// <summary>Job 10: four presses fill the four cupcakes in order, presses while filling do nothing, then Next loads OvenScene2.</summary>
+    /// <summary>Four presses fill the four cupcakes in order, presses while filling do nothing, then Next loads OvenScene2.</summary>
     [Fact]
     public void FourPressesFillTheCupcakesInOrderThenNextLoadsTheBaking()
     {
@@ -191,13 +191,13 @@ public class MixingTests
             for (int j = 0; j < 4; j++) Assert.Equal(j <= i ? 1 : 0, cream[j].localScale.x, 3);
         }
         Seconds(0.5f);
-        Assert.Null(F("PipingHandle"));
-        Assert.Equal(2, F("Fwd").transform.position.x, 3);
+        Assert.Null(Find("PipingHandle"));
+        Assert.Equal(2, Find("Fwd").transform.position.x, 3);
         Click(2, 3);
         Assert.Equal("OvenScene2", Scene);
     }
 
-    /// <summary>Job 11: knobs wait for the door, both turned bake for 5 s, BakedNow brings fwd in, PlayOven loads Sc1Cupcake.</summary>
+    /// <summary>Knobs wait for the door, both turned bake for 5 s, BakedNow brings fwd in, PlayOven loads Sc1Cupcake.</summary>
     [Fact]
     public void KnobsTurnAfterTheDoorOpensAndBakingLoadsDecorating()
     {
@@ -225,9 +225,9 @@ public class MixingTests
         Seconds(1.1f);
         Assert.Equal(1, fill.fillAmount, 3);
         Assert.False(timer.isPlaying);
-        Assert.True(C<ParticleSystem>("Particle System").isPlaying);
+        Assert.True(Get<ParticleSystem>("Particle System").isPlaying);
         Seconds(2);
-        Assert.Equal(2, F("fwd").transform.position.x, 3);
+        Assert.Equal(2, Find("fwd").transform.position.x, 3);
         Click(2, 0);
         Assert.Equal("Sc1Cupcake", Scene);
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 22 to 34: dragging, drawing, touch, tilt, stamps and effect helpers.</summary>
+/// <summary>Dragging, drawing, touch, tilt, stamps and effect helpers.</summary>
 public class ToolsTests
 {
     static GameObject Go(string name, params System.Type[] t) => new GameObject(name, t);
